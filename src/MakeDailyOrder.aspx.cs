@@ -187,7 +187,7 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
             PS.Total = Convert.ToDecimal(((Label)GridOrders.FooterRow.FindControl("Label5")).Text);
             PS.InsertOrderInMaster(PS);
 
-            Session.Remove("cart");
+            dtcart.Rows.Clear();
             FillGRidCart();
         }
     }
