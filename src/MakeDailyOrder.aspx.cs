@@ -94,6 +94,7 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
         {
             if (drrow["ProductName"].ToString() == txtProductName.Text) ProdFlag = true;
         }
+        if (((DataTable)ViewState["PDetails"]).Rows.Count == 0) { lblError.Text = "Please Enter Valid Product Name..."; return; }
         if (Convert.ToInt16(txtQTY.Text) <= Convert.ToInt16(((DataTable)ViewState["PDetails"]).Rows[0]["QTY"].ToString()))
         {
             if (ProdFlag == false)

@@ -126,6 +126,7 @@ public class OrderTests
         Assert.Contains(">126.0<", Add(browser, "Sugar", "1"));
         Assert.Contains("Please Update QTY in Cart for Same Product", Add(browser, "Rice", "1"));
         Assert.Contains("Sorry, Required QTY Not Available...<br/>Only 20 are available...", Add(browser, "Tea", "21"));
+        Assert.Contains("Please Enter Valid Product Name...", Add(browser, "Salt", "1"));
         Assert.DoesNotContain("Edit$2", browser.Page);
     }
 
