@@ -43,7 +43,6 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
     }
     void FillGRidCart()
     {
-        dtcart = new DataTable();
         dtcart = (DataTable)Session["cart"];
         GridOrders.DataSource = dtcart;
         GridOrders.DataBind();
@@ -88,7 +87,6 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
     protected void Button1_Click(object sender, EventArgs e)
     {
         bool ProdFlag = false;
-        dtcart = new DataTable();
         dtcart = (DataTable)Session["cart"];
         foreach (DataRow drrow in dtcart.Rows)
         {
@@ -144,15 +142,12 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
     }
     protected void GridOrders_RowUpdating(object sender, GridViewUpdateEventArgs e)
     {
-        DataTable dt = new DataTable();
-        dt = PS.GetProductDetailsByProductName(((Label)GridOrders.Rows[e.RowIndex].FindControl("Label1_1")).Text);
-        dtcart = new DataTable();
+        DataTable dt = PS.GetProductDetailsByProductName(((Label)GridOrders.Rows[e.RowIndex].FindControl("Label1_1")).Text);
         dtcart = (DataTable)Session["cart"];
         if (Convert.ToInt16(((TextBox)GridOrders.Rows[e.RowIndex].FindControl("TextBox1")).Text) <= Convert.ToInt16(dt.Rows[0]["QTY"].ToString()))
         {
             dtcart.Rows[e.RowIndex]["QTY"] = ((TextBox)GridOrders.Rows[e.RowIndex].FindControl("TextBox1")).Text;
-            decimal ch = Convert.ToDecimal(dt.Rows[0]["Price"].ToString()) * Convert.ToDecimal(((TextBox)GridOrders.Rows[e.RowIndex].FindControl("TextBox1")).Text);
-            dtcart.Rows[e.RowIndex]["STotal"] = ch;
+            dtcart.Rows[e.RowIndex]["STotal"] = Convert.ToDecimal(dt.Rows[0]["Price"].ToString()) * Convert.ToDecimal(((TextBox)GridOrders.Rows[e.RowIndex].FindControl("TextBox1")).Text);
             Session["cart"] = dtcart;
             GridOrders.EditIndex = -1;
             FillGRidCart();
@@ -167,7 +162,6 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
     {
         if (e.CommandName == "Order")
         {
-            dtcart = new DataTable();
             dtcart = (DataTable)Session["cart"];
             PS.OID = PS.GetNewOrderID();
             for (int i = 0; i < dtcart.Rows.Count; i++)
@@ -180,8 +174,7 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
                 PS.SubTotal = Convert.ToDecimal(dtcart.Rows[i]["STotal"].ToString());
 
                 PS.InsertDailyOrder(PS);
-                DataTable dt = new DataTable();
-                dt = PS.GetProductDetails(PS.ProductID);
+                DataTable dt = PS.GetProductDetails(PS.ProductID);
                 PS.UpdateProductQTY(PS.ProductID, Convert.ToInt16(dt.Rows[0]["QTY"].ToString()) - PS.QTY);
             }
             PS.EmpID = Convert.ToInt16(Session["EID"].ToString());
@@ -199,7 +192,6 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
     }
     protected void GridOrders_RowDeleting(object sender, GridViewDeleteEventArgs e)
     {
-        dtcart = new DataTable();
         dtcart = (DataTable)Session["cart"];
         dtcart.Rows[e.RowIndex].Delete();
         Session["cart"] = dtcart;
