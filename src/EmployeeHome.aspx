@@ -11,7 +11,7 @@
 User Name <asp:TextBox ID="txtUName" runat="server" />
 Password <asp:TextBox ID="txtPass" runat="server" TextMode="Password" />
 <asp:Button ID="btnLogin" runat="server" Text="Login" OnClick="btnLogin_Click" />
-<asp:LinkButton ID="lnkForeGetPAss" runat="server" Text="Forgot Password?" OnClick="lnkForeGetPAss_Click" />
+<asp:LinkButton ID="lnkForgetPass" runat="server" Text="Forgot Password?" OnClick="lnkForgetPass_Click" />
 </asp:View>
 <asp:View ID="View2" runat="server">
 User Name <asp:TextBox ID="txtFUserName" runat="server" />

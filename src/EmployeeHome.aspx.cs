@@ -32,7 +32,7 @@ public partial class Employee_EmployeeHome : System.Web.UI.Page
             lblError.Text = "Invalid UserName or Password.!!!";
         }
     }
-    protected void lnkForeGetPAss_Click(object sender, EventArgs e)
+    protected void lnkForgetPass_Click(object sender, EventArgs e)
     {
         MultiView1.ActiveViewIndex = 1;
         lblError.Text = "";

@@ -6,7 +6,7 @@ public partial class Employee_EmployeeHome
     protected System.Web.UI.WebControls.TextBox txtUName;
     protected System.Web.UI.WebControls.TextBox txtPass;
     protected System.Web.UI.WebControls.Button btnLogin;
-    protected System.Web.UI.WebControls.LinkButton lnkForeGetPAss;
+    protected System.Web.UI.WebControls.LinkButton lnkForgetPass;
     protected System.Web.UI.WebControls.View View1;
     protected System.Web.UI.WebControls.TextBox txtFUserName;
     protected System.Web.UI.WebControls.Button Button1;

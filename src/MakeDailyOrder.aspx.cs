@@ -37,11 +37,11 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
             }
             else
             {
-                FillGRidCart();
+                FillGridCart();
             }
         }
     }
-    void FillGRidCart()
+    void FillGridCart()
     {
         dtcart = (DataTable)Session["cart"];
         GridOrders.DataSource = dtcart;
@@ -108,7 +108,7 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
 
                 dtcart.Rows.Add(dr);
                 Session.Add("cart", dtcart);
-                FillGRidCart();
+                FillGridCart();
             }
             else
             {
@@ -138,7 +138,7 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
     protected void GridOrders_RowEditing(object sender, GridViewEditEventArgs e)
     {
         GridOrders.EditIndex = e.NewEditIndex;
-        FillGRidCart();
+        FillGridCart();
     }
     protected void GridOrders_RowUpdating(object sender, GridViewUpdateEventArgs e)
     {
@@ -150,7 +150,7 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
             dtcart.Rows[e.RowIndex]["STotal"] = Convert.ToDecimal(dt.Rows[0]["Price"].ToString()) * Convert.ToDecimal(((TextBox)GridOrders.Rows[e.RowIndex].FindControl("TextBox1")).Text);
             Session["cart"] = dtcart;
             GridOrders.EditIndex = -1;
-            FillGRidCart();
+            FillGridCart();
         }
         else
         {
@@ -182,19 +182,19 @@ public partial class Employee_MakeDailyOrder : System.Web.UI.Page
             PS.InsertOrderInMaster(PS);
 
             dtcart.Rows.Clear();
-            FillGRidCart();
+            FillGridCart();
         }
     }
     protected void GridOrders_RowCancelingEdit(object sender, GridViewCancelEditEventArgs e)
     {
         GridOrders.EditIndex = -1;
-        FillGRidCart();
+        FillGridCart();
     }
     protected void GridOrders_RowDeleting(object sender, GridViewDeleteEventArgs e)
     {
         dtcart = (DataTable)Session["cart"];
         dtcart.Rows[e.RowIndex].Delete();
         Session["cart"] = dtcart;
-        FillGRidCart();
+        FillGridCart();
     }
 }

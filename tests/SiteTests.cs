@@ -65,9 +65,9 @@ public class AccountTests
     {
         var browser = new Browser();
         browser.Get("EmployeeHome.aspx");
-        Assert.Contains("txtFUserName", browser.Event("lnkForeGetPAss", ""));
+        Assert.Contains("txtFUserName", browser.Event("lnkForgetPass", ""));
         Assert.Contains("Please Enter Valid UserName...", browser.Post("txtFUserName", "nobody", "Button1", "Send"));
-        browser.Event("lnkForeGetPAss", "");
+        browser.Event("lnkForgetPass", "");
         Assert.Contains("Request Sent to Admin...", browser.Post("txtFUserName", "ravi", "Button1", "Send"));
         Assert.Equal(2, Browser.Db("select sum(EmpID) from PassResetTbl"));
     }
